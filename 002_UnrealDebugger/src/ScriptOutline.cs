@@ -398,6 +398,8 @@ namespace UnrealDebugger {
 					// on one line each adjust the depth in turn.
 					lineStartPos = commentPos >= 0 ? commentPos + 1 : (lineEndPos + 1);
 				}
+				// An empty line, or one ending in a brace, leaves the inner loop at its newline.
+				lineStartPos = lineEndPos + 1;
 			}
 
 			// Case-insensitive ordering by name; recorded line numbers are kept on each entry.

@@ -132,7 +132,11 @@ namespace WeifenLuo.WinFormsUI.Docking
 
         private class PlainAutoHideStrip : AutoHideStripBase
         {
-            public PlainAutoHideStrip(DockPanel panel) : base(panel) { }
+            public PlainAutoHideStrip(DockPanel panel) : base(panel) { Visible = false; }
+
+            // The strip spans the whole panel and leans on its Region to leave the panes free,
+            // which Mono's Windows Forms does not honour; with no tabs drawn, it stays hidden.
+            protected override void SetVisibleCore(bool value) { base.SetVisibleCore(false); }
 
             protected override int MeasureHeight() { return Font.Height + 6; }
 

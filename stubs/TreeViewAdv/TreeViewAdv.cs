@@ -123,6 +123,8 @@ namespace Aga.Controls.Tree
             get { return _model; }
             set
             {
+                if (_model == value)
+                    return;
                 if (_model != null)
                 {
                     _model.NodesInserted -= OnNodesInserted;

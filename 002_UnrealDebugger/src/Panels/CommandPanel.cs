@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking;
 
 namespace UnrealDebugger.Panels {
-	public class CommandPanel : Panel { 
+	public class CommandPanel : DockContent { 
 		public CommandPanel() {
 			InitializeComponent();
 			this.textEditorControlCommands.IsReadOnly = true;

@@ -10,7 +10,6 @@ using System.Xml;
 using ICSharpCode.TextEditor;
 using ICSharpCode.TextEditor.Actions;
 using ICSharpCode.TextEditor.Document;
-using ICSharpCode.TextEditor.Gui.CompletionWindow;
 using WeifenLuo.WinFormsUI.Docking;
 using UnrealDebugger.Panels;
 using UnrealDebugger.Controls;

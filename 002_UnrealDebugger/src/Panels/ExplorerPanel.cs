@@ -12,7 +12,7 @@ using WeifenLuo.WinFormsUI.Docking;
 
 namespace UnrealDebugger.Panels
 {
-    public class ExplorerPanel : Panel
+    public class ExplorerPanel : DockContent
     {
         public class BaseNode : Node
         {

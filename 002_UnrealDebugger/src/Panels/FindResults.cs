@@ -635,17 +635,13 @@ namespace UnrealDebugger.Panels
 
 				// BinarySearch needs _nodes kept sorted by this comparer. A negative result is the
 				// complement of the insertion point, e.g. -3 means index 2. An equal name is
-				// appended at the end instead.
+				// inserted at the place of the one found, so the list stays sorted.
 				int index = _nodes.BinarySearch(node, new DocumentNodeComparer());
 				if (index < 0)
 				{
 					index = ~index;
-					_nodes.Insert(index, node);
 				}
-				else
-				{
-					_nodes.Add(node);
-				}
+				_nodes.Insert(index, node);
 
 				TreePath path = TreePath.Empty;
 				// The index sent to the tree must match the node's position in _nodes.
