@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Drawing;
 using System.Windows.Forms;
 using Aga.Controls.Tree;
 using ICSharpCode.TextEditor;
@@ -113,6 +114,113 @@ namespace UnrealDebugger.Tests
 
             Assert.Contains("Gone.uc", Engine.CloseExceptionMessageBox());
             Assert.DoesNotContain(Engine.Ui(() => Engine.IDE.GetOpenDocuments()), d => d.ClassName == "Gone");
+        }
+    
+        public static void ClickMargin(Document document, int line)
+        {
+            TextArea textArea = document.TextEditor.ActiveTextAreaControl.TextArea;
+            int y = line * textArea.TextView.FontHeight - textArea.VirtualTop.Y + 1;
+            document.DebuggerMargin.HandleMouseDown(new Point(5, y), MouseButtons.Left);
+        }
+
+        [Fact]
+        public void AMarginClickSetsABreakpointAndAnotherRemovesIt()
+        {
+            Document document = Engine.LoadClass("Engine.Pawn");
+            Engine.Ui(() => Engine.IDE.Project.Breakpoints["ENGINE.PAWN"].Clear());
+
+            Engine.Ui(() => ClickMargin(document, 2));
+
+            Assert.Equal("addbreakpoint Engine.Pawn 3", Engine.LastReceived);
+            Breakpoint breakpoint = Engine.Ui(() => Engine.IDE.Project.Breakpoints["ENGINE.PAWN"].Single());
+            Assert.Equal(3, breakpoint.LineNo);
+            Assert.True(breakpoint.Enabled && breakpoint.Healthy);
+
+            Engine.Ui(() => ClickMargin(document, 2));
+
+            Assert.Equal("removebreakpoint Engine.Pawn 3", Engine.LastReceived);
+            Assert.Empty(Engine.Ui(() => Engine.IDE.Project.Breakpoints["ENGINE.PAWN"]));
+        }
+
+        [Fact]
+        public void TheCallStackShowsTheEnginesEntriesFirstOnTop()
+        {
+            DebuggerInterface.CallStackAdd("Old.Entry");
+            DebuggerInterface.CallStackClear();
+            DebuggerInterface.CallStackAdd("Engine.Pawn.Tick");
+            DebuggerInterface.CallStackAdd("Engine.Actor.TakeDamage");
+
+            ListBox entries = Engine.Find<ListBox>(Engine.Panel<CallStackPanel>());
+            Assert.Equal(new[] { "Engine.Pawn.Tick", "Engine.Actor.TakeDamage" }, Engine.Ui(() => entries.Items.Cast<string>().ToArray()));
+        }
+
+        [Fact]
+        public void WatchesShowEachListWithChildrenUnderTheirParent()
+        {
+            DebuggerInterface.LockList(1);
+            int self = DebuggerInterface.AddAWatch(1, 0, "Self", "Pawn_0");
+            DebuggerInterface.AddAWatch(1, self, "Health", "100");
+            DebuggerInterface.AddAWatch(1, 0, "Level", "None");
+            DebuggerInterface.UnlockList(1);
+
+            TreeView tree = Engine.Find<TreeView>(Engine.Panel<WatchPanel>());
+            TreeNode global = Engine.Ui(() => tree.Nodes[1]);
+            Assert.Equal(new[] { "Self = Pawn_0", "Level = None" }, Engine.Ui(() => global.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+            Assert.Equal("Health = 100", Engine.Ui(() => global.Nodes[0].Nodes.Cast<TreeNode>().Single().Text));
+
+            DebuggerInterface.ClearAWatch(1);
+            Assert.Equal(0, Engine.Ui(() => global.Nodes.Count));
+        }
+
+        [Fact]
+        public void FindInDocumentsListsAndHighlightsMatchesAndGoesToALine()
+        {
+            Document document = Engine.LoadClass("Engine.Actor");
+            ToolStrip strip = Engine.IDE.Controls.OfType<ToolStrip>().Single();
+            ToolStripTextBox text = Engine.Ui(() => strip.Items.OfType<ToolStripTextBox>().Single());
+            Engine.Ui(() =>
+            {
+                text.Text = "health";
+                Engine.Raise(text.TextBox, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            });
+
+            FindResults results = Engine.Ui(() => Engine.DockPanel.Contents.OfType<FindResults>().Last());
+            TreeViewAdv tree = Engine.Find<TreeViewAdv>(results);
+            TreeNodeAdv node = Engine.Ui(() => tree.Root.Children.Single(n => ((FindResults.DocumentNode)n.Tag).Document == document));
+            int[] lines = Engine.Ui(() =>
+            {
+                node.Expand();
+                return node.Children.Select(n => ((FindResults.LineNode)n.Tag).Line).ToArray();
+            });
+            Assert.Equal(new[] { 7, 12, 17, 22 }, lines);
+            Assert.Equal(4, Engine.Ui(() => document.TextEditor.Document.MarkerStrategy.TextMarkers.Count()));
+
+            Engine.Ui(() =>
+            {
+                tree.SelectedNode = node.Children[2];
+                Engine.Raise(tree, "OnDoubleClick", EventArgs.Empty);
+            });
+            Assert.Equal(16, Engine.Ui(() => document.GetCaretLine()));
+            Engine.Ui(() => results.Close());
+        }
+
+        [Fact]
+        public void TheProjectAndRecentFilesAreBackAfterARestart()
+        {
+            Document document = Engine.Open(Path.Combine("Engine", "Classes", "Actor.uc"));
+            DebuggerInterface.AddBreakpoint("Engine.Actor", 9);
+            Engine.Ui(() => Engine.IDE.Project.EditorFont = new Font(FontFamily.GenericMonospace, 11.0f));
+            UnrealDebuggerIDE closed = Engine.IDE;
+
+            closed.Invoke(new MethodInvoker(closed.Close));
+            DebuggerInterface.ShowDllForm();
+
+            Assert.NotSame(closed, Engine.IDE);
+            Assert.True(File.Exists(Path.Combine(Engine.Data, "Project.xml")));
+            Assert.Contains(Engine.Ui(() => Engine.IDE.Project.Breakpoints["ENGINE.ACTOR"]), b => b.LineNo == 9);
+            Assert.Equal(11.0f, Engine.Ui(() => Engine.IDE.Project.EditorFont.Size));
+            Assert.Equal(Engine.Source, Engine.Ui(() => Engine.IDE.Project.SourcePath));
+            Assert.Equal(document.FileName, Engine.Ui(() => Engine.Panel<ExplorerPanel>().RecentFiles[0]));
         }
     }
 }
