@@ -20,7 +20,7 @@ namespace UnrealDebugger
 
     /// <summary>
     /// The debugger window: a dock panel with the Explorer, Commands, Call Stack and Watches
-    /// panels, the open documents and a find strip. The project and the user data are read when
+    /// panels, the open documents and a find bar. The project and the user data are read when
     /// it opens and written when it closes, in the folder that UNREALDEBUGGER_DATA names.
     /// </summary>
     public class UnrealDebuggerIDE : Form
@@ -41,9 +41,9 @@ namespace UnrealDebugger
         public event DocumentDelegate OnDocumentClosed;
 
         private Document _documentWithFocus;
-        private readonly ToolStripTextBox _findText = new ToolStripTextBox();
-        private readonly ToolStripButton _findMatchCase = new ToolStripButton("Match case");
-        private readonly ToolStripButton _findWholeWord = new ToolStripButton("Whole word");
+        private readonly TextBox _findText = new TextBox();
+        private readonly CheckBox _findMatchCase = new CheckBox();
+        private readonly CheckBox _findWholeWord = new CheckBox();
 
         public Project Project { get; private set; }
 
@@ -83,19 +83,27 @@ namespace UnrealDebugger
             DockPanel.Dock = DockStyle.Fill;
             DockPanel.DocumentStyle = DocumentStyle.DockingWindow;
             DockPanel.Theme = new PlainTheme();
+            // Documents are no MDI children here, so their own Activated event does not come.
+            DockPanel.ActiveDocumentChanged += delegate { RaiseDocumentActivated(DockPanel.ActiveDocument as Document); };
             Controls.Add(DockPanel);
 
-            _findMatchCase.CheckOnClick = true;
-            _findWholeWord.CheckOnClick = true;
+            _findText.Width = 200;
             _findText.KeyDown += delegate(object sender, KeyEventArgs e)
             {
                 if (e.KeyCode == Keys.Return)
                     FindInDocuments(_findText.Text, _findMatchCase.Checked, _findWholeWord.Checked);
             };
-            _findText.AutoSize = false;
-            _findText.Width = 150;
-            ToolStrip findStrip = new ToolStrip();
-            findStrip.Items.AddRange(new ToolStripItem[] { _findMatchCase, _findWholeWord, new ToolStripLabel("Find in documents:"), _findText });
+            _findMatchCase.Text = "Match case";
+            _findWholeWord.Text = "Whole word";
+            _findMatchCase.AutoSize = _findWholeWord.AutoSize = true;
+            Label findLabel = new Label();
+            findLabel.Text = "Find in documents:";
+            findLabel.AutoSize = true;
+            findLabel.Margin = new Padding(3, 6, 0, 0);
+            FlowLayoutPanel findStrip = new FlowLayoutPanel();
+            findStrip.Dock = DockStyle.Top;
+            findStrip.AutoSize = true;
+            findStrip.Controls.AddRange(new Control[] { findLabel, _findText, _findMatchCase, _findWholeWord });
             Controls.Add(findStrip);
 
             ExplorerPanel = new ExplorerPanel();

@@ -278,7 +278,7 @@ namespace Aga.Controls.Tree
                         continue;
                     string text = Convert.ToString(textBox.GetValue(node.Tag));
                     int x = first ? e.Bounds.X : columnLeft;
-                    TextRenderer.DrawText(e.Graphics, text, _tree.Font, new Point(x + control.LeftMargin, e.Bounds.Y), color);
+                    TextRenderer.DrawText(e.Graphics, text, _tree.Font, new Point(x + control.LeftMargin, e.Bounds.Y), first ? color : _tree.ForeColor);
                     first = false;
                 }
                 columnLeft += column.Width;

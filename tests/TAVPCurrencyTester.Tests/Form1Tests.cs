@@ -51,8 +51,7 @@ namespace TAVPCurrencyTester.Tests
             Assert.Equal("OFFLINE", form.lblOnlineStatus[device].Text);
         }
 
-        [Fact]
-        public void StartShowsServerAndThreeDevicesReset()
+        private void AssertAllReset()
         {
             Assert.Equal("30", Text("lblServerCurrency"));
             for (int i = 0; i < 3; ++i)
@@ -62,6 +61,12 @@ namespace TAVPCurrencyTester.Tests
                 Assert.Equal("RUNNING", form.lblRunning[i].Text);
             }
             Assert.Equal("", History);
+        }
+
+        [Fact]
+        public void StartShowsServerAndThreeDevicesReset()
+        {
+            AssertAllReset();
         }
 
         [Fact]
@@ -76,14 +81,7 @@ namespace TAVPCurrencyTester.Tests
 
             Assert.Equal(30, Control<NumericUpDown>("maximumCurrency").Value);
             Assert.Equal(30, Control<NumericUpDown>("minutesPerCurrency").Value);
-            Assert.Equal("30", Text("lblServerCurrency"));
-            for (int i = 0; i < 3; ++i)
-            {
-                Assert.Equal("30", Coins(i));
-                Assert.Equal("ONLINE", form.lblOnlineStatus[i].Text);
-                Assert.Equal("RUNNING", form.lblRunning[i].Text);
-            }
-            Assert.Equal("", History);
+            AssertAllReset();
         }
 
         [Fact]

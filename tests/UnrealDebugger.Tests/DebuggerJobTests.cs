@@ -176,12 +176,11 @@ namespace UnrealDebugger.Tests
         public void FindInDocumentsListsAndHighlightsMatchesAndGoesToALine()
         {
             Document document = Engine.LoadClass("Engine.Actor");
-            ToolStrip strip = Engine.IDE.Controls.OfType<ToolStrip>().Single();
-            ToolStripTextBox text = Engine.Ui(() => strip.Items.OfType<ToolStripTextBox>().Single());
+            TextBox text = Engine.Ui(() => Engine.IDE.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<TextBox>().Single());
             Engine.Ui(() =>
             {
                 text.Text = "health";
-                Engine.Raise(text.TextBox, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                Engine.Raise(text, "OnKeyDown", new KeyEventArgs(Keys.Return));
             });
 
             FindResults results = Engine.Ui(() => Engine.DockPanel.Contents.OfType<FindResults>().Last());
