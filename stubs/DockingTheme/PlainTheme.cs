@@ -3,6 +3,7 @@
 // Document panes get a tab strip that switches contents by click, tool windows a caption with
 // the active content's text; splitters are the library's own; drag outline and indicators only
 // exist.
+using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -65,44 +66,43 @@ namespace WeifenLuo.WinFormsUI.Docking
             protected override void OnRefreshChanges() { Invalidate(); }
 
             // Tabs stand side by side from the left, each as wide as its text.
-            private Rectangle TabBounds(int index)
+            private Rectangle[] TabRectangles()
             {
+                Rectangle[] bounds = new Rectangle[Tabs.Count];
                 int x = 0;
                 using (Graphics g = CreateGraphics())
                 {
-                    for (int i = 0; ; ++i)
+                    for (int i = 0; i < bounds.Length; ++i)
                     {
                         int width = (int)g.MeasureString(Tabs[i].Content.DockHandler.TabText, Font).Width + 12;
-                        if (i == index)
-                            return new Rectangle(x, 0, width, Height);
+                        bounds[i] = new Rectangle(x, 0, width, Height);
                         x += width;
                     }
                 }
+                return bounds;
             }
 
             protected override int HitTest(Point point)
             {
-                for (int i = 0; i < Tabs.Count; ++i)
-                    if (TabBounds(i).Contains(point))
-                        return i;
-                return -1;
+                return Array.FindIndex(TabRectangles(), bounds => bounds.Contains(point));
             }
 
-            protected override Rectangle GetTabBounds(Tab tab) { return TabBounds(Tabs.IndexOf(tab.Content)); }
+            protected override Rectangle GetTabBounds(Tab tab) { return TabRectangles()[Tabs.IndexOf(tab.Content)]; }
 
             public override GraphicsPath GetOutline(int index)
             {
                 GraphicsPath path = new GraphicsPath();
-                path.AddRectangle(RectangleToScreen(TabBounds(index)));
+                path.AddRectangle(RectangleToScreen(TabRectangles()[index]));
                 return path;
             }
 
             protected override void OnPaint(PaintEventArgs e)
             {
                 e.Graphics.Clear(SystemColors.Control);
-                for (int i = 0; i < Tabs.Count; ++i)
+                Rectangle[] bounds = TabRectangles();
+                for (int i = 0; i < bounds.Length; ++i)
                 {
-                    Rectangle r = TabBounds(i);
+                    Rectangle r = bounds[i];
                     bool active = Tabs[i].Content == DockPane.ActiveContent;
                     e.Graphics.FillRectangle(active ? SystemBrushes.Window : SystemBrushes.Control, r);
                     e.Graphics.DrawRectangle(SystemPens.ControlDark, r.X, r.Y, r.Width - 1, r.Height - 1);

@@ -203,21 +203,19 @@ namespace ICSharpCode.TextEditor
             Caret.Line = location.Line;
         }
 
-        private int TextLeft
+        /// <summary>Places the visible margins side by side from the left; gives where the text starts.</summary>
+        private int LayOutMargins()
         {
-            get
+            int x = 0;
+            foreach (AbstractMargin margin in _leftMargins)
             {
-                int x = 0;
-                foreach (AbstractMargin margin in _leftMargins)
+                if (margin.IsVisible)
                 {
-                    if (margin.IsVisible)
-                    {
-                        margin.DrawingPosition = new Rectangle(x, 0, margin.Size.Width, Height);
-                        x += margin.Size.Width;
-                    }
+                    margin.DrawingPosition = new Rectangle(x, 0, margin.Size.Width, Height);
+                    x += margin.Size.Width;
                 }
-                return x + 2;
             }
+            return x + 2;
         }
 
         private float Measure(Graphics g, string text)
@@ -228,7 +226,7 @@ namespace ICSharpCode.TextEditor
         protected override void OnPaint(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            int left = TextLeft;
+            int left = LayOutMargins();
             int fontHeight = TextView.FontHeight;
             for (int line = VirtualTop.Y / fontHeight; line < Document.TotalNumberOfLines; ++line)
             {

@@ -150,7 +150,11 @@ namespace Aga.Controls.Tree
 
         public ReadOnlyCollection<TreeNodeAdv> SelectedNodes
         {
-            get { return new List<TreeNodeAdv>(SelectedNode != null ? new[] { SelectedNode } : new TreeNodeAdv[0]).AsReadOnly(); }
+            get
+            {
+                TreeNodeAdv selected = SelectedNode;
+                return Array.AsReadOnly(selected != null ? new[] { selected } : new TreeNodeAdv[0]);
+            }
         }
 
         public void BeginUpdate() { _tree.BeginUpdate(); }
