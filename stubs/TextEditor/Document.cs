@@ -11,7 +11,7 @@ namespace ICSharpCode.TextEditor.Document
 {
     public enum LineViewerStyle { None, FullRow }
 
-    public enum TextMarkerType { SolidBlock, Underlined }
+    public enum TextMarkerType { SolidBlock }
 
     public struct TextLocation
     {

@@ -1,7 +1,7 @@
 // Stand-in for the ICSharpCode.TextEditor library, which is not served: the editor control.
 // It paints the document's visible lines in its font with keywords and markers in colour, the
-// left margins through their own Paint, and the caret line; it scrolls, moves the caret, passes
-// margin clicks on, and changes nothing while it is read-only.
+// left margins through their own Paint, and the caret line; it scrolls, passes margin clicks on,
+// and changes nothing while it is read-only.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -54,6 +54,13 @@ namespace ICSharpCode.TextEditor
             ActiveTextAreaControl.Caret.Line = 0;
             ActiveTextAreaControl.ScrollToCaret();
             Refresh();
+        }
+
+        // Mono's Invalidate(true) reaches the direct children only; the text is painted a level below them.
+        protected override void OnInvalidated(InvalidateEventArgs e)
+        {
+            base.OnInvalidated(e);
+            ActiveTextAreaControl.TextArea.Invalidate();
         }
     }
 
@@ -286,34 +293,11 @@ namespace ICSharpCode.TextEditor
                     return;
                 }
             }
-            Caret.Line = (e.Y + VirtualTop.Y) / TextView.FontHeight;
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             _control.ScrollToLine(_control.FirstVisibleLine - e.Delta / 40);
-        }
-
-        protected override bool IsInputKey(Keys keyData)
-        {
-            return keyData == Keys.Up || keyData == Keys.Down || base.IsInputKey(keyData);
-        }
-
-        protected override void OnKeyDown(KeyEventArgs e)
-        {
-            base.OnKeyDown(e);
-            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
-            {
-                Caret.Line += e.KeyCode == Keys.Up ? -1 : 1;
-                _control.ScrollToCaret();
-            }
-        }
-
-        protected override void OnKeyPress(KeyPressEventArgs e)
-        {
-            base.OnKeyPress(e);
-            if (e.KeyChar == '\r' || !char.IsControl(e.KeyChar))
-                InsertString(e.KeyChar == '\r' ? "\n" : e.KeyChar.ToString());
         }
     }
 

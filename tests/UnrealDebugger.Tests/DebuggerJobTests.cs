@@ -15,9 +15,12 @@ namespace UnrealDebugger.Tests
     /// <summary>One test a job, driven through the calls of the engine and the window they start.</summary>
     public class DebuggerJobTests
     {
+        public DebuggerJobTests() { Engine.Start(); }
+
         [Fact]
         public void ShowDllFormOpensTheWindowWithItsPanelsDocked()
         {
+            Engine.Ui(() => Engine.IDE.Hide());
             DebuggerInterface.ShowDllForm();
 
             Assert.True(Engine.Ui(() => Engine.IDE.Visible));

@@ -45,6 +45,9 @@ namespace UnrealDebugger.Tests
             DebuggerInterface.ShowDllForm();
         }
 
+        /// <summary>Called by each test class before its test: the first call runs the setup above, whatever test runs first.</summary>
+        public static void Start() { }
+
         public static string Write(string file, string text)
         {
             string path = Path.Combine(Source, file);

@@ -14,6 +14,8 @@ namespace UnrealDebugger.Tests
     /// <summary>The rules that the jobs rest on.</summary>
     public class RuleTests
     {
+        public RuleTests() { Engine.Start(); }
+
         private static Breakpoint PawnBreakpoint()
         {
             return Engine.Ui(() => Engine.IDE.Project.Breakpoints["ENGINE.PAWN"].SingleOrDefault());
