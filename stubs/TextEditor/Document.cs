@@ -45,14 +45,10 @@ namespace ICSharpCode.TextEditor.Document
         {
             this.offset = offset;
             this.length = length;
-            TextMarkerType = textMarkerType;
             Color = color;
-            ForeColor = foreColor;
         }
 
-        public TextMarkerType TextMarkerType { get; private set; }
         public Color Color { get; set; }
-        public Color ForeColor { get; set; }
     }
 
     public class MarkerStrategy

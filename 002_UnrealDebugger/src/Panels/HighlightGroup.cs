@@ -29,7 +29,6 @@ namespace UnrealDebugger.Panels
         {
             foreach (TextMarker marker in _markers)
                 marker.Color = color;
-            _editor.Invalidate(true);
         }
 
         public void ClearMarkers()
