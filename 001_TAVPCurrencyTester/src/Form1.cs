@@ -457,8 +457,12 @@ namespace TAVPCurrencyTester
             {
                 if (in_coinsToSpend <= clientCurrency[in_deviceIndex])
                 {
+                    // As on the server, a spend from a full balance restarts the reference too.
                     if (clientCurrency[in_deviceIndex] == (int)maximumCurrency.Value )
+                    {
+                        clientCurrencyTime[in_deviceIndex] = serverTime;
                         timeRemaining[in_deviceIndex] = currencyInterval;
+                    }
                     clientCurrency[in_deviceIndex] -= in_coinsToSpend;
                     AddToHistory("Client accepts spending " + in_coinsToSpend.ToString() + " for a new total of " + clientCurrency[in_deviceIndex].ToString() + ".");
                 }

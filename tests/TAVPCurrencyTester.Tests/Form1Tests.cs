@@ -106,6 +106,8 @@ namespace TAVPCurrencyTester.Tests
         public void OfflineSpendIsKeptUntilTheDeviceComesBackOnline()
         {
             Offline(0);
+            // The device sits at the maximum for an hour first; the spend restarts its reference.
+            Click("btn1Hour");
             Spend(0, 3);
             Assert.Equal("27", Coins(0));
             Assert.Equal("30", Text("lblServerCurrency"));
