@@ -165,10 +165,10 @@ namespace UnrealDebugger {
 			_regexStatement = new Regex(@"\s+", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 			// Takes the last word before an optional array size and optional angle-bracket
 			// metadata at the statement end.
-			_regexVarName = new Regex(@"\w+(?=\s*(\[[^\]]\])?\s*(\<[^\>].*\>\s*)?$)", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.RightToLeft);
+			_regexVarName = new Regex(@"\w+(?=\s*(\[[^\]]+\])?\s*(\<[^\>].*\>\s*)?$)", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.RightToLeft);
 			_regexFunctionName = new Regex(@"\w+(?=\s*\([^\)]*\).*$)", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.RightToLeft);
 			_regexEventName = new Regex(@"\w+(?=\s*\([^\)]*\).*$)", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.RightToLeft);
-			_regexClassName = new Regex(@"(?<=\sclass\s)\w+", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+			_regexClassName = new Regex(@"(?<=\bclass\s)\w+", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 			_regexParentName = new Regex(@"(?<=\sextends\s)\w+", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 			_regexStateName = new Regex(@"(?<=\sstate\s)\w+", RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.RightToLeft);
 		}
@@ -226,11 +226,11 @@ namespace UnrealDebugger {
 							if(pos >= 0) {
 								consumed = pos + 1;
 
-								newLine = pos > 0 ? line.Substring(0, pos) : "";
 								// A quote preceded by a backslash is treated as escaped and the
 								// string continues.
 								commentType = (pos > 0 && line[pos - 1] == '\\') ? CommentType.String : CommentType.None;
 							}
+							newLine = "";
 							break;
 						}
 						case CommentType.SingleLine: {
@@ -272,7 +272,7 @@ namespace UnrealDebugger {
 				Enum.TryParse<Keywords>(match.Value, true, out keyword);
 				return match.Index;
 			}
-			return 0;
+			return -1;
 		}
 
 		private static int ReadLine(string source, int startPos) {
@@ -333,9 +333,7 @@ namespace UnrealDebugger {
 					if(!stateFound && !(blockDepth > 0 && state.Length == 0) && !(blockDepth > 1)) {
 						Keywords foundKeyword = Keywords.Var;
 						int pos = ScriptOutline.FindKeyword(source, lineStartPos, lineEndPos, ref foundKeyword);
-						// FindKeyword returns 0 both for no match and for a match at offset 0, so
-						// a keyword at the very start of the source is ignored.
-						if(pos > 0) {
+						if(pos >= 0) {
 							int startStmtPos = 0;
 							int endStmtPos = 0;
 							ScriptOutline.ReadStatement(source, pos, ref startStmtPos, ref endStmtPos);

@@ -31,10 +31,13 @@ namespace UnrealDebugger.Tests
         [Fact]
         public void AddLineToLogWritesATimestampedLine()
         {
+            TextEditorControl log = Engine.Ui(() => Engine.Find<TextEditorControl>(Engine.Panel<CommandPanel>()));
+            DebuggerInterface.AddLineToLog("first line");
+            // As a click on the log's first line does; the next line still goes at the end.
+            Engine.Ui(() => log.ActiveTextAreaControl.Caret.Line = 0);
             DebuggerInterface.AddLineToLog("hello engine");
 
-            string log = Engine.Ui(() => Engine.Find<TextEditorControl>(Engine.Panel<CommandPanel>()).Document.TextContent);
-            Assert.Matches(new Regex(@"(^|\n)\[\d{1,2}:\d\d:\d\d\]  hello engine\n"), log);
+            Assert.Matches(new Regex(@"(^|\n)\[\d{1,2}:\d\d:\d\d\]  first line\n\[\d{1,2}:\d\d:\d\d\]  hello engine\n$"), Engine.Ui(() => log.Document.TextContent));
         }
 
         [Fact]

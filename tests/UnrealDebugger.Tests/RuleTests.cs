@@ -122,6 +122,17 @@ namespace UnrealDebugger.Tests
             Assert.Equal(outline.Class + outline.Parent, read.Class + read.Parent);
             Assert.Equal(outline.Functions.Select(f => f.ToString() + f.Statement), read.Functions.Select(f => f.ToString() + f.Statement));
             Assert.Equal(outline.DefaultProperties.ToString(), read.DefaultProperties.ToString());
+
+            // The class statement first in the file, an array of ten, a string with a brace and a keyword.
+            ScriptOutline first = ScriptOutline.CreateFromScript(Engine.Write("First.uc",
+                "class First extends Actor;\nvar int Slots[10];\n\n" +
+                "state Idle\n{\n    function Tick(float Delta)\n    {\n        Log(\"} function Fake()\");\n    }\n" +
+                "    function Touch(Actor Other)\n    {\n    }\n}\n"));
+
+            Assert.Equal("First", first.Class);
+            Assert.Equal("Actor", first.Parent);
+            Assert.Equal("Slots@2", first.Variables.Single().ToString());
+            Assert.Equal(new[] { "Idle:Tick@6", "Idle:Touch@10" }, first.Functions.Select(f => f.ToString()));
         }
 
         [Fact]
@@ -229,6 +240,12 @@ namespace UnrealDebugger.Tests
             Assert.Equal(Engine.Ui(() => nodes.Select(n => n.Document).ToList()), Engine.Ui(() => tree.Root.Children.Select(n => ((FindResults.DocumentNode)n.Tag).Document).ToList()));
             Assert.Contains(otherActor, Engine.Ui(() => nodes.Select(n => n.Document).ToList()));
             Engine.Ui(() => results.Close());
+
+            // A closed panel follows the documents no more.
+            Engine.Ui(() => otherActor.Close());
+            nodes = (List<FindResults.DocumentNode>)typeof(FindResults.SearchTreeModel)
+                .GetField("_nodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(model);
+            Assert.Contains(otherActor, Engine.Ui(() => nodes.Select(n => n.Document).ToList()));
         }
     }
 }

@@ -22,6 +22,9 @@ namespace UnrealDebugger.Panels {
 			string text = DateTime.Now.ToString("[h:mm:ss]  ") + line + "\n";
 
 			this.textEditorControlCommands.IsReadOnly = false;
+			// The caret goes to the log's last, empty line first, wherever a click has put it.
+			this.textEditorControlCommands.ActiveTextAreaControl.Caret.Line = this.textEditorControlCommands.Document.TotalNumberOfLines - 1;
+			this.textEditorControlCommands.ActiveTextAreaControl.Caret.Column = 0;
 			this.textEditorControlCommands.ActiveTextAreaControl.TextArea.InsertString(text);
 			this.textEditorControlCommands.ActiveTextAreaControl.ScrollToCaret();
 			this.textEditorControlCommands.IsReadOnly = true;

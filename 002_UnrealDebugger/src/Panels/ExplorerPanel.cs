@@ -385,7 +385,9 @@ namespace UnrealDebugger.Panels
         public List<FileInfo> SearchFiles(string text)
         {
             List<FileInfo> matches = new List<FileInfo>();
-            // This throws while no project has been loaded, because _model is still null.
+            // Nothing is found while no project has been loaded and _model is still null.
+            if (_model == null)
+                return matches;
             foreach (BaseNode node in _model.Nodes)
             {
                 _SearchFiles(matches, node, text);

@@ -362,6 +362,8 @@ namespace UnrealDebugger.Panels
 		{
 			// Markers would otherwise stay in the editors after the panel closes.
 			_model.ClearHighlights();
+			UnrealDebuggerIDE.Instance.OnDocumentOpened -= OnDocumentOpened;
+			UnrealDebuggerIDE.Instance.OnDocumentClosed -= OnDocumentClosed;
 		}
 		#endregion
 
