@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
@@ -235,17 +236,16 @@ namespace UnrealDebugger.Tests
 
             TreeViewAdv tree = Engine.Find<TreeViewAdv>(results);
             FindResults.SearchTreeModel model = (FindResults.SearchTreeModel)tree.Model;
-            List<FindResults.DocumentNode> nodes = (List<FindResults.DocumentNode>)typeof(FindResults.SearchTreeModel)
-                .GetField("_nodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(model);
-            Assert.Equal(Engine.Ui(() => nodes.Select(n => n.Document).ToList()), Engine.Ui(() => tree.Root.Children.Select(n => ((FindResults.DocumentNode)n.Tag).Document).ToList()));
-            Assert.Contains(otherActor, Engine.Ui(() => nodes.Select(n => n.Document).ToList()));
+            // The model's own list, read again each time: removing a document replaces it.
+            FieldInfo nodes = typeof(FindResults.SearchTreeModel).GetField("_nodes", BindingFlags.Instance | BindingFlags.NonPublic);
+            Func<List<Document>> listed = () => Engine.Ui(() => ((List<FindResults.DocumentNode>)nodes.GetValue(model)).Select(n => n.Document).ToList());
+            Assert.Equal(listed(), Engine.Ui(() => tree.Root.Children.Select(n => ((FindResults.DocumentNode)n.Tag).Document).ToList()));
+            Assert.Contains(otherActor, listed());
             Engine.Ui(() => results.Close());
 
             // A closed panel follows the documents no more.
             Engine.Ui(() => otherActor.Close());
-            nodes = (List<FindResults.DocumentNode>)typeof(FindResults.SearchTreeModel)
-                .GetField("_nodes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(model);
-            Assert.Contains(otherActor, Engine.Ui(() => nodes.Select(n => n.Document).ToList()));
+            Assert.Contains(otherActor, listed());
         }
     }
 }
