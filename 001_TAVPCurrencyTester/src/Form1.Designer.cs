@@ -286,7 +286,7 @@ namespace TAVPCurrencyTester
             this.btnSpendAll1.TabIndex = 45;
             this.btnSpendAll1.Text = "Spend all";
             this.btnSpendAll1.UseVisualStyleBackColor = true;
-            this.btnSpendAll1.Click += new System.EventHandler(this.button1_Click);
+            this.btnSpendAll1.Click += new System.EventHandler(this.btnSpendAll1_Click);
             // 
             // label9
             // 

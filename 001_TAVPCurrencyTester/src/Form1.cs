@@ -492,7 +492,7 @@ namespace TAVPCurrencyTester
             SpendCurrency(2, (int)numCoins[2].Value);
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSpendAll1_Click(object sender, EventArgs e)
         {
             // The amount comes from the device's local count. For an online device this equals the
             // server value after its last update.
