@@ -87,7 +87,7 @@ namespace UnrealDebugger {
 
 		private static char[] _blockSeparators;
 		private static char[] _statementSeparators;
-		private static Regex _regexKeyords;
+		private static Regex _regexKeywords;
 		private static Regex _regexStatement;
 		private static Regex _regexVarName;
 		private static Regex _regexFunctionName;
@@ -134,7 +134,7 @@ namespace UnrealDebugger {
 				using (StreamReader sr = new StreamReader(file)) {
 					string contents = sr.ReadToEnd();
 					contents = ScriptOutline.Uncomment(contents);
-					outline = ScriptOutline.Analize(contents);
+					outline = ScriptOutline.Analyze(contents);
 				}
 			} catch(Exception e) {
 				Exception newEx = new Exception("There was an error while parsing the script contents for file '" + file + "'. Script outline will not be available", e);
@@ -161,7 +161,7 @@ namespace UnrealDebugger {
 
 			_blockSeparators = new char[] { '{', '}' };
 			_statementSeparators = new char[] { '{', '}', ';' };
-			_regexKeyords = new Regex(@"\b(" + keywords + @")\b", RegexOptions.Compiled | RegexOptions.IgnoreCase);
+			_regexKeywords = new Regex(@"\b(" + keywords + @")\b", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 			_regexStatement = new Regex(@"\s+", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 			// Takes the last word before an optional array size and optional angle-bracket
 			// metadata at the statement end.
@@ -175,7 +175,7 @@ namespace UnrealDebugger {
 
 		/// <summary>
 		/// Strips strings and comments but keeps one output line per input line, so line numbers
-		/// reported by Analize match the file.
+		/// reported by Analyze match the file.
 		/// </summary>
 		private static string Uncomment(string source) {
 			var writer = new StringWriter();
@@ -184,10 +184,7 @@ namespace UnrealDebugger {
 			string line = null;
 
 			var commentType = CommentType.None;
-			int lineCount = 0;
 			while((line = reader.ReadLine()) != null) {
-				lineCount++;
-
 				while(line.Length > 0) {
 					int consumed = line.Length;
 					string newLine = line;
@@ -267,7 +264,7 @@ namespace UnrealDebugger {
 		}
 
 		private static int FindKeyword(string source, int startPos, int endPos, ref Keywords keyword) {
-			var match = _regexKeyords.Match(source, startPos, endPos - startPos);
+			var match = _regexKeywords.Match(source, startPos, endPos - startPos);
 			if(match.Success) {
 				Enum.TryParse<Keywords>(match.Value, true, out keyword);
 				return match.Index;
@@ -297,12 +294,12 @@ namespace UnrealDebugger {
 			return (endPos - startPos) > 0;
 		}
 
-		private static ScriptOutline Analize(string source) {
+		private static ScriptOutline Analyze(string source) {
 			ScriptOutline outline = new ScriptOutline();
 
 			string state = "";
 
-			bool stateFound = false;
+			bool inCppText = false;
 			int lineCount = 0;
 			int blockDepth = 0;
 			int lineStartPos = 0;
@@ -313,24 +310,24 @@ namespace UnrealDebugger {
 			while((lineEndPos = ScriptOutline.ReadLine(source, lineStartPos)) < source.Length) {	
 				lineCount++;
 				while(lineStartPos < lineEndPos) {
-					int commentPos = source.IndexOfAny(_blockSeparators, lineStartPos, lineEndPos - lineStartPos);
-					if(commentPos >= 0) {
-						lineStartPos = commentPos + 1;
+					int separatorPos = source.IndexOfAny(_blockSeparators, lineStartPos, lineEndPos - lineStartPos);
+					if(separatorPos >= 0) {
+						lineStartPos = separatorPos + 1;
 						// Depth counts raw braces; braces inside strings are already removed by
 						// Uncomment, so only code braces are counted.
-						blockDepth += source[commentPos] == '{' ? 1 : -1;
+						blockDepth += source[separatorPos] == '{' ? 1 : -1;
 						// Leaving the outermost block ends any state, so later functions are filed
 						// as global again.
 						if(blockDepth == 0) {
 							state = "";
-							stateFound = false;
+							inCppText = false;
 						}
 					}
 
 					// Keywords are looked for only at file level or directly inside a state body;
 					// function bodies and blocks opened outside a state are skipped, and after
 					// cpptext nothing is scanned until depth returns to zero.
-					if(!stateFound && !(blockDepth > 0 && state.Length == 0) && !(blockDepth > 1)) {
+					if(!inCppText && !(blockDepth > 0 && state.Length == 0) && !(blockDepth > 1)) {
 						Keywords foundKeyword = Keywords.Var;
 						int pos = ScriptOutline.FindKeyword(source, lineStartPos, lineEndPos, ref foundKeyword);
 						if(pos >= 0) {
@@ -385,7 +382,7 @@ namespace UnrealDebugger {
 									break;
 								}
 								case Keywords.CppText: {
-									stateFound = true;
+									inCppText = true;
 									break;
 								}
 							}
@@ -394,7 +391,7 @@ namespace UnrealDebugger {
 
 					// After a brace the rest of the same line is scanned again, so several braces
 					// on one line each adjust the depth in turn.
-					lineStartPos = commentPos >= 0 ? commentPos + 1 : (lineEndPos + 1);
+					lineStartPos = separatorPos >= 0 ? separatorPos + 1 : (lineEndPos + 1);
 				}
 				// An empty line, or one ending in a brace, leaves the inner loop at its newline.
 				lineStartPos = lineEndPos + 1;

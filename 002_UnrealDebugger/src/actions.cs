@@ -53,7 +53,7 @@ namespace UnrealDebugger
         }
         protected override void Execute(UnrealDebuggerIDE debugger)
         {
-            UnrealDebuggerIDE.Actions.AddLineToLog(_line);;
+            UnrealDebuggerIDE.Actions.AddLineToLog(_line);
         }
     }
 
@@ -75,7 +75,7 @@ namespace UnrealDebugger
         }
         protected override void Execute(UnrealDebuggerIDE debugger)
         {
-            UnrealDebuggerIDE.Actions.CallstackEntry(_entry);;
+            UnrealDebuggerIDE.Actions.CallstackEntry(_entry);
         }
     }
     #endregion
@@ -156,7 +156,7 @@ namespace UnrealDebugger
         }
         protected override void Execute(UnrealDebuggerIDE debugger)
         {
-            UnrealDebuggerIDE.Actions.LoadClass(_className);;
+            UnrealDebuggerIDE.Actions.LoadClass(_className);
         }
     }
 

@@ -11,10 +11,7 @@ namespace UnrealDebugger.Panels
 {
 	public class DebuggerMargin : ICSharpCode.TextEditor.AbstractMargin
 	{
-		/// <summary>
-		/// The width must stay equal to iconBarWidth.
-		/// </summary>
-		private static readonly Size iconBarSize = new Size(18, -1);
+		private static readonly Size iconBarSize = new Size(iconBarWidth, -1);
 		private const int iconBarWidth = 18;
 
 		private Document doc;

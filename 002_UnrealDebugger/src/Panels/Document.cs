@@ -75,13 +75,13 @@ namespace UnrealDebugger.Panels
 		{
 			get
 			{
-				string[] temp = this.FileName.Split(new char[] {'\\', '/'}, StringSplitOptions.RemoveEmptyEntries);
+				string[] segments = this.FileName.Split(new char[] {'\\', '/'}, StringSplitOptions.RemoveEmptyEntries);
 				// Starts at 1 so that a "Classes" segment always has a folder before it.
-				for (int i = 1; i < temp.Length; ++i)
+				for (int i = 1; i < segments.Length; ++i)
 				{
-					if (String.Compare(temp[i], "Classes", true) == 0)
+					if (String.Compare(segments[i], "Classes", true) == 0)
 					{
-						return temp[i - 1];
+						return segments[i - 1];
 					}
 				}
 				return "";

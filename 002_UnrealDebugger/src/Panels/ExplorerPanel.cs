@@ -121,7 +121,7 @@ namespace UnrealDebugger.Panels
                 {
                     // Sizes round up to whole kilobytes: 1 byte shows "1K", 1024 bytes "1K", 1025
                     // bytes "2K", and an empty file "0K".
-                    return (Math.Ceiling((float)(this.File.Length / 1024.0f)).ToString() + "K");
+                    return (Math.Ceiling(this.File.Length / 1024.0f).ToString() + "K");
                 }
             }
 
