@@ -12,7 +12,7 @@ using Xunit;
 
 namespace UnrealDebugger.Tests
 {
-    /// <summary>One test a job, driven through the calls of the engine and the window they start.</summary>
+    /// <summary>What the debugger offers, driven through the calls of the engine and the window they start.</summary>
     public class DebuggerJobTests
     {
         public DebuggerJobTests() { Engine.Start(); }

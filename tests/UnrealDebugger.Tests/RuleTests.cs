@@ -12,7 +12,7 @@ using Xunit;
 
 namespace UnrealDebugger.Tests
 {
-    /// <summary>The rules that the jobs rest on.</summary>
+    /// <summary>The rules that the debugger's features rest on.</summary>
     public class RuleTests
     {
         public RuleTests() { Engine.Start(); }
